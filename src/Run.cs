@@ -156,6 +156,7 @@ public class MenuMusic : MonoBehaviour
 
 	public virtual void Start()
 	{
+		audio.clip = MyAudio;
 		audio.Play();
 	}
 
