@@ -10,6 +10,7 @@ public static class Example
 	internal static MenuMusic music;
 	internal static GameObject target;
 	internal static HomingMissle missile;
+
 	internal static GameObject Place(string name, Vector3 position)
 	{
 		GameObject obj = new GameObject(name);
