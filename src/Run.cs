@@ -180,7 +180,7 @@ public class HomingMissle : MonoBehaviour
 
 	public GameObject closest;
 
-	public int blastoff;
+	public float blastoff;
 
 	public bool takeoffS;
 
@@ -292,7 +292,7 @@ public class HomingMissle : MonoBehaviour
 	{
 		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(upAway - transform.position), Turn * Time.deltaTime);
 		transform.position += transform.forward * Speed * Time.deltaTime;
-		blastoff = (int) (blastoff + 60 * Time.deltaTime);
+		blastoff += 60 * Time.deltaTime;
 		if (blastoff > 180)
 		{
 			takeoffS = true;

@@ -125,7 +125,6 @@ public enum KeyCode
 
 public static class Input
 {
-	// The keys held down.
 	public static HashSet<KeyCode> held = new();
 	public static bool GetKey(KeyCode key) => held.Contains(key);
 }

@@ -17,6 +17,7 @@ public class ScriptTests : System.IDisposable
 	{
 		GameObject.scene.Clear();
 		Input.held.Clear();
+		Time.deltaTime = 0.02f;
 	}
 
 	static void Frames(int count, System.Action update)
@@ -73,10 +74,11 @@ public class ScriptTests : System.IDisposable
 		GameObject far = Place("target", new Vector3(0, 40, -100));
 		far.tag = "target";
 		missile.Start();
-		Frames(180, missile.Update);
+		Time.deltaTime = 0.01f;
+		Frames(295, missile.Update);
 		Assert.False(missile.takeoffS);
-		Assert.True(missile.transform.position.y > 30);
-		Frames(81, missile.Update);
+		Assert.True(missile.transform.position.y > 24);
+		Frames(160, missile.Update);
 		Assert.Same(target, missile.closest);
 		Assert.True(Vector3.Distance(missile.transform.position, target.transform.position) < 30);
 		Assert.InRange(missile.Speed, 40, 40.4f);
