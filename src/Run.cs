@@ -122,17 +122,17 @@ public class EnemyMovement : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		motor = ((CharacterMotor)GetComponent(typeof(CharacterMotor)));
+		motor = (CharacterMotor)GetComponent(typeof(CharacterMotor));
 	}
 
 	public virtual void Start()
 	{
-		mesh = ((NavMesh)GameObject.FindGameObjectWithTag("navMeshtag").GetComponent(typeof(NavMesh)));
+		mesh = (NavMesh)GameObject.FindGameObjectWithTag("navMeshtag").GetComponent(typeof(NavMesh));
 	}
 
 	public virtual void Update()
 	{
-		CharacterController characterController = ((CharacterController)GetComponent(typeof(CharacterController)));
+		CharacterController characterController = (CharacterController)GetComponent(typeof(CharacterController));
 		// Movement is rebuilt from zero each frame, so only gravity acts and fall speed never
 		// builds up. With gravity 20 and a 0.02 s frame, the drop is 20 * 0.02 * 0.02 = 0.008
 		// units.
