@@ -136,9 +136,9 @@ public class EnemyMovement : MonoBehaviour
 		// Movement is rebuilt from zero each frame, so only gravity acts and fall speed never
 		// builds up. With gravity 20 and a 0.02 s frame, the drop is 20 * 0.02 * 0.02 = 0.008
 		// units.
-		moveDirection = new Vector3(0, 0, 0);
+		moveDirection = Vector3.zero;
 		moveDirection = transform.TransformDirection(moveDirection);
-		moveDirection.y = moveDirection.y - gravity * Time.deltaTime;
+		moveDirection.y -= gravity * Time.deltaTime;
 		characterController.Move(moveDirection * Time.deltaTime);
 		transform.Find("Hips").animation.Stop("LegAnimation");
 	}
@@ -257,7 +257,7 @@ public class HomingMissle : MonoBehaviour
 				// GUI y runs downward while screen y runs upward, so the point is flipped, then
 				// shifted by half the size to center the box.
 				vector.y = Screen.height - vector.y - num / 2;
-				vector.x = vector.x - num / 2;
+				vector.x -= num / 2;
 				GUI.DrawTexture(new Rect(vector.x, vector.y, num, num), boxers);
 			}
 		}
