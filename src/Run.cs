@@ -270,20 +270,17 @@ public class HomingMissle : MonoBehaviour
 			Instantiate(expl, transform.position, transform.rotation);
 			Destroy(gameObject);
 		}
-		GameObject[] array = GameObject.FindGameObjectsWithTag("target");
+		GameObject[] targets = GameObject.FindGameObjectsWithTag("target");
 		// Squared distances are compared, which keeps the same order as true distances. With no
 		// targets, closest stays as it was.
-		float num = Mathf.Infinity;
-		float num2 = 0;
-		GameObject[] array2 = array;
-		for (int i = 0; i < array2.Length; i ++)
+		float nearest = Mathf.Infinity;
+		foreach (GameObject target in targets)
 		{
-			GameObject obj = array2[i];
-			num2 = (transform.position - obj.transform.position).sqrMagnitude;
-			if (num2 < num)
+			float distance = (transform.position - target.transform.position).sqrMagnitude;
+			if (distance < nearest)
 			{
-				num = num2;
-				closest = obj;
+				nearest = distance;
+				closest = target;
 			}
 		}
 	}
