@@ -252,13 +252,13 @@ public class HomingMissle : MonoBehaviour
 			{
 				// The marker shrinks with distance. At 100 units it is 1500 / 100 = 15 pixels
 				// wide.
-				float num = 1500 / Vector3.Distance(Camera.main.transform.position, closest.transform.position);
-				Vector3 vector = Camera.main.WorldToScreenPoint(closest.transform.position);
+				float size = 1500 / Vector3.Distance(Camera.main.transform.position, closest.transform.position);
+				Vector3 position = Camera.main.WorldToScreenPoint(closest.transform.position);
 				// GUI y runs downward while screen y runs upward, so the point is flipped, then
 				// shifted by half the size to center the box.
-				vector.y = Screen.height - vector.y - num / 2;
-				vector.x -= num / 2;
-				GUI.DrawTexture(new Rect(vector.x, vector.y, num, num), boxers);
+				position.y = Screen.height - position.y - size / 2;
+				position.x -= size / 2;
+				GUI.DrawTexture(new Rect(position.x, position.y, size, size), boxers);
 			}
 		}
 	}
